@@ -706,6 +706,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static uint ExportListThreadProc(void* pArg)
     {
+        ExportListDlg = (CExportListItems*)pArg;
         int[] controlIds = { 1018, 1019, 1020, 1022, 1025, 1069, 1062 };
         foreach (int controlId in controlIds)
         {
