@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Text;
+using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using MailLibrary;
 using MimeKit;
@@ -184,5 +186,96 @@ public unsafe class JobTests
         CDC dc = default;
         Assert.True(OnTransparentCtlColor(null, &dc, 0) == GetStockObject(5));
         Assert.Equal(1, dc.m_nBkMode);
+    }
+
+    [Fact]
+    public void BuffersAreNullForZeroAndRefuseCountsAboveTheLimit()
+    {
+        Assert.True(AllocateCharBuffer(null, 0) == null);
+        Assert.True(AllocateElementBuffer(null, 0) == null);
+        Assert.Throws<OutOfMemoryException>(() => { AllocateCharBuffer(null, 9223372036854775808ul); });
+        Assert.Throws<OutOfMemoryException>(() => { AllocateElementBuffer(null, 576460752303423488ul); });
+    }
+
+    [Fact]
+    public void ItemFileFailsWithoutASlotOrAFolder()
+    {
+        string path = Path.Combine(NewFolder(), "missing", "item.bin");
+        item_file* file = null;
+        fixed (char* name = path)
+        {
+            Assert.Equal(-1, OpenItemFile(null, name, (ulong)path.Length, null, null));
+            Assert.Equal(-1, OpenItemFile(null, name, (ulong)path.Length, &file, null));
+        }
+        Assert.True(file == null);
+        Assert.Equal(-1, CloseItemFile(null, null, null));
+    }
+
+    [Fact]
+    public void ErrorsAndFileCallsReportFailure()
+    {
+        Assert.Throws<CMemoryException>(() => ThrowOleError(unchecked((int)0x8007000E)));
+        Assert.Equal(unchecked((int)0x80004005), Assert.Throws<COleException>(() => ThrowOleError(unchecked((int)0x80004005))).m_sc);
+        string folder = NewFolder();
+        string file = Path.Combine(folder, "a.txt");
+        File.WriteAllText(file, "text");
+        fixed (char* name = file, existing = folder)
+        {
+            Assert.Equal(1, DeleteFile(name));
+            Assert.False(File.Exists(file));
+            Assert.Equal(0, DeleteFile(name));
+            Assert.Equal(0, CreateDirectory(existing, null));
+        }
+    }
+
+    [Fact]
+    public void UnsetFolderTreeItemReadsMinusOne()
+    {
+        CFolderTreeCtrl1 tree = default;
+        Assert.Equal(-1, GetFolderTreeItemState(&tree, (_TREEITEM*)2));
+    }
+
+    [Fact]
+    public void DifferentStringsAndAbsentCharsAreNotFound()
+    {
+        fixed (char* text = "inbox.pst", other = "outbox.pst")
+        {
+            ATL.bf str = new ATL.bf { m_pszData = text };
+            Assert.False(IsStringEqual(&str, other));
+            Assert.True(FindLastChar(text, '\\') == null);
+        }
+    }
+
+    [Fact]
+    public void ExportOfAnEmptyListWritesNothingAndEnablesTheButtonsAgain()
+    {
+        CEmailRecoveryDlg dialog = default;
+        OpenStorage(&dialog);
+        SetMessageInfoCollection(&dialog.m_messages, new MessageInfoCollection());
+        string output = NewFolder();
+        fixed (char* folder = output)
+        {
+            CExportListItems export = new CExportListItems { m_pMainDlg = &dialog };
+            export.m_strFolder.m_pszData = folder;
+            ExportListThreadProc(&export);
+            Assert.Empty(Directory.GetFileSystemEntries(output));
+            foreach (int id in ExportButtons)
+            {
+                Assert.Equal(1, czn((CWnd*)&export, id)->m_bEnabled);
+            }
+        }
+    }
+
+    [Fact]
+    public void CopiedMessageHandleHoldsTheSameMessage()
+    {
+        CEmailRecoveryDlg dialog = default;
+        PersonalStorage storage = OpenStorage(&dialog);
+        MapiMessage message = storage.ExtractMessage(GetMessageInfoCollection(&dialog.m_messages)[0]);
+        SetMapiMessage(&dialog.m_message, message);
+        TimerHandle copy = default;
+        CopyMapiMessageHandle(AllocMapiMessageHandle(&copy), &dialog.m_message);
+        Assert.Same(message, GetMapiMessage(&copy));
+        Assert.Same(message, GetMapiMessage(&dialog.m_message));
     }
 }
