@@ -39,6 +39,21 @@ public unsafe class JobTests
         return storage;
     }
 
+    // Runs the items export into output and checks that the seven buttons end enabled.
+    private static void ExportItems(CEmailRecoveryDlg* dialog, string output)
+    {
+        fixed (char* folder = output)
+        {
+            CExportListItems export = new CExportListItems { m_pMainDlg = dialog };
+            export.m_strFolder.m_pszData = folder;
+            ExportListThreadProc(&export);
+            foreach (int id in ExportButtons)
+            {
+                Assert.Equal(1, czn((CWnd*)&export, id)->m_bEnabled);
+            }
+        }
+    }
+
     [Fact]
     public void StartExitsWithZero()
     {
@@ -61,18 +76,9 @@ public unsafe class JobTests
         CEmailRecoveryDlg dialog = default;
         OpenStorage(&dialog);
         string output = Path.Combine(NewFolder(), "items");
-        fixed (char* folder = output)
-        {
-            CExportListItems export = new CExportListItems { m_pMainDlg = &dialog };
-            export.m_strFolder.m_pszData = folder;
-            ExportListThreadProc(&export);
-            Assert.Equal("Message 2", MimeMessage.Load(Path.Combine(output, "2.msg")).Subject);
-            Assert.Equal(2, Directory.GetFiles(output).Length);
-            foreach (int id in ExportButtons)
-            {
-                Assert.Equal(1, czn((CWnd*)&export, id)->m_bEnabled);
-            }
-        }
+        ExportItems(&dialog, output);
+        Assert.Equal("Message 2", MimeMessage.Load(Path.Combine(output, "2.msg")).Subject);
+        Assert.Equal(2, Directory.GetFiles(output).Length);
     }
 
     [Fact]
@@ -253,17 +259,8 @@ public unsafe class JobTests
         OpenStorage(&dialog);
         SetMessageInfoCollection(&dialog.m_messages, new MessageInfoCollection());
         string output = NewFolder();
-        fixed (char* folder = output)
-        {
-            CExportListItems export = new CExportListItems { m_pMainDlg = &dialog };
-            export.m_strFolder.m_pszData = folder;
-            ExportListThreadProc(&export);
-            Assert.Empty(Directory.GetFileSystemEntries(output));
-            foreach (int id in ExportButtons)
-            {
-                Assert.Equal(1, czn((CWnd*)&export, id)->m_bEnabled);
-            }
-        }
+        ExportItems(&dialog, output);
+        Assert.Empty(Directory.GetFileSystemEntries(output));
     }
 
     [Fact]
