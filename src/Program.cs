@@ -6,7 +6,7 @@ using MailLibrary;
 
 internal unsafe partial class Module1
 {
-    internal static CRuntimeClass* GetRuntimeClassA()
+    internal static CRuntimeClass* GetAboutRuntimeClass()
     {
         return czt();
     }
@@ -642,12 +642,12 @@ internal unsafe partial class Module1
         return cjn();
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCju()
+    internal static CRuntimeClass* GetToolBarRuntimeClass()
     {
         return deq();
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCjw()
+    internal static CRuntimeClass* GetExportAttachmentRuntimeClass()
     {
         return czt();
     }
@@ -689,7 +689,7 @@ internal unsafe partial class Module1
         VariantClear((tagVARIANT*)variant);
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCle()
+    internal static CRuntimeClass* GetExportItemsRuntimeClass()
     {
         return czt();
     }
@@ -728,7 +728,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCnj()
+    internal static CRuntimeClass* GetFindFilesRuntimeClass()
     {
         return czt();
     }
@@ -738,7 +738,7 @@ internal unsafe partial class Module1
         return cnq();
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCpg()
+    internal static CRuntimeClass* GetMessageSaveRuntimeClass()
     {
         return czt();
     }
@@ -790,7 +790,7 @@ internal unsafe partial class Module1
         dbx(wnd);
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCto()
+    internal static CRuntimeClass* GetSaveOfficeRuntimeClass()
     {
         return czt();
     }
@@ -854,7 +854,7 @@ internal unsafe partial class Module1
         return dhd((CStdioFile*)file, lpsz, nMax);
     }
 
-    internal static CRuntimeClass* GetRuntimeClassCxb()
+    internal static CRuntimeClass* GetStdioFileRuntimeClass()
     {
         return dhf();
     }
