@@ -93,18 +93,18 @@ internal unsafe partial class Module1
     internal static void ced(CEmailRecoveryDlg* dialog)
     {
         AllocStorageHandle(&dialog->m_storage);
-        AllocMessageInfoHandle(&dialog->m_messages);
+        AllocMessageInfoCollectionHandle(&dialog->m_messages);
         AllocKeyValidaterHandle(&dialog->m_keyValidater);
         AllocMapiMessageHandle(&dialog->m_message);
         AllocFolderHandle(&dialog->m_folder);
-        AllocMessageInfoHandleEmpty(&dialog->m_messageInfo);
+        AllocMessageInfoHandle(&dialog->m_messageInfo);
     }
 
     internal static void cge(CEmailRecoveryDlg* dialog)
     {
         FreeStorageHandle(&dialog->m_storage);
-        FreeHandleCe(&dialog->m_messages);
-        FreeHandleCf(&dialog->m_keyValidater);
+        FreeMessageInfoCollectionHandle(&dialog->m_messages);
+        FreeKeyValidaterHandle(&dialog->m_keyValidater);
         FreeMessageHandle(&dialog->m_message);
         FreeFolderHandle(&dialog->m_folder);
         FreeMessageInfoHandle(&dialog->m_messageInfo);

@@ -76,7 +76,7 @@ internal unsafe partial class Module1
         bxl(buffer);
     }
 
-    internal static void FreeHandleCe(ThreadContext* slot)
+    internal static void FreeMessageInfoCollectionHandle(ThreadContext* slot)
     {
         // Reads the GCHandle stored as a 64-bit value in the slot. The slot must hold a live
         // handle from one of the Alloc helpers, and it is zeroed after Free so a stale value is
@@ -86,7 +86,7 @@ internal unsafe partial class Module1
         *(long*)slot = 0L;
     }
 
-    internal static void FreeHandleCf(CursorState* slot)
+    internal static void FreeKeyValidaterHandle(CursorState* slot)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
         handle.Free();
@@ -449,7 +449,7 @@ internal unsafe partial class Module1
         return slot;
     }
 
-    internal static ThreadContext* AllocMessageInfoHandle(ThreadContext* slot)
+    internal static ThreadContext* AllocMessageInfoCollectionHandle(ThreadContext* slot)
     {
         *(long*)slot = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt64();
         return slot;
@@ -531,7 +531,7 @@ internal unsafe partial class Module1
         *(long*)slot = 0L;
     }
 
-    internal static LayoutInfo* AllocMessageInfoHandleEmpty(LayoutInfo* slot)
+    internal static LayoutInfo* AllocMessageInfoHandle(LayoutInfo* slot)
     {
         *(long*)slot = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToInt64();
         return slot;
