@@ -160,11 +160,11 @@ internal unsafe partial class Module1
         return czw(str1, psz2) == 0;
     }
 
-    internal static void ReleaseStdClBuffer(std.LocaleFacet* facet)
+    internal static void ReleaseLocaleFacet(std.LocaleFacet* facet)
     {
     }
 
-    internal static void ReleaseStdCmBuffer(std.StreamBuffer* buffer)
+    internal static void ReleaseStreamBuffer(std.StreamBuffer* buffer)
     {
     }
 
@@ -172,7 +172,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void ReleaseStdCoBuffer(std.UnionBlock._Bxty* buffer)
+    internal static void ReleaseUnionBlockBuffer(std.UnionBlock._Bxty* buffer)
     {
     }
 
