@@ -19,7 +19,7 @@ internal unsafe partial class Module1
     {
         // Only the low 16 bits of the template ID are passed on, as with a resource ID in integer
         // form.
-        return bub(dialog, (ulong)(ushort)nIDTemplate, pParentWnd);
+        return bub(dialog, (ushort)nIDTemplate, pParentWnd);
     }
 
     internal static void DumpObject(CObject* obj, CDumpContext* dc)
