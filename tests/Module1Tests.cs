@@ -8,7 +8,7 @@ using MimeKit;
 using Xunit;
 using static Module1;
 
-public unsafe class JobTests
+public unsafe class Module1Tests
 {
     private static readonly int[] ExportButtons = { 1018, 1019, 1020, 1022, 1025, 1069, 1062 };
 
